@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+
+namespace Platform
+{
+    class Actorlist : List<Actor>
+    {
+        //inherit list to get easy access to other functions
+        Actor b;
+        Game1 game;
+        public Actorlist(Game1 g)
+        {
+            game = g;
+        }
+
+        //checks the actor at index against the following actors, an actor in the DELETE state is removed
+        public void collision(int index)
+        {
+            b = this[index];
+
+            switch (b.state)
+            {
+                case (states.DELETE):
+                    this.RemoveAt(index);
+                    return;
+            }
+
+            for (int i = index + 1; i < this.Count; i++)
+            {
+                   
+                b.checkCollision(this[i]);
+            }
+            // Recursion depth grows with the number of actors.
+            if (index < this.Count-1)  this.collision(index + 1);
+        }
+
+    }
+}
