@@ -104,7 +104,7 @@ namespace Platform
             switch(this.state)
             {
                 case (states.ON_GROUND):
-                    this.sprite.Begin(SpriteBlendMode.AlphaBlend);
+                    this.sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     // The walk cycle speeds up with horizontal speed and stays still when the
                     // actor stops.
                     anim += (float)(10d * Math.Abs(this.velocity.X)*gameTime.ElapsedGameTime.TotalSeconds);
@@ -113,12 +113,12 @@ namespace Platform
                     this.sprite.End();
                     break;
                 case (states.IN_AIR):
-                    this.sprite.Begin(SpriteBlendMode.AlphaBlend);
+                    this.sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     sprite.Draw(textureArr[(int)anim], this.position, tintColor);
                     this.sprite.End();
                     break;
                 case (states.SMOKE):
-                    this.sprite.Begin(SpriteBlendMode.AlphaBlend);
+                    this.sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                     sprite.Draw(textureArr2[0], this.position, tintColor);
                     this.sprite.End();
                     break;

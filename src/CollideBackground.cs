@@ -51,7 +51,7 @@ namespace Platform
 
         public void draw()
         {
-            sprite.Begin(SpriteBlendMode.AlphaBlend);
+            sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             sprite.Draw(texture, Vector2.Zero, Color.White);
             sprite.End();
         }

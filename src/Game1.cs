@@ -48,7 +48,7 @@ namespace Platform
             graphics = new GraphicsDeviceManager(this);
             content = new ContentManager(Services);
             actors = new Actorlist(this);
-            // Textures and sprite batch come later in LoadGraphicsContent; the Actor constructor
+            // Textures and sprite batch come later in LoadContent; the Actor constructor
             // already reads smokeText, which is still null here.
             player = new Player(this, null,null);
             actors.Add(player);
@@ -80,77 +80,69 @@ namespace Platform
         }
 
         /// <summary>
-        /// LoadGraphicsContent is called when the graphics card needs resources
-        /// to be (re)loaded. This usually happens when Direct3D needs to reset the
-        /// graphics card's context, so after this, any controls that were still
-        /// loaded need to be reloaded as well. LoadGraphicsContent can be used to
-        /// load any ContentManager content. It is safe to talk to the graphics card here.
+        /// LoadContent is called once, from Initialize, after the graphics device is created.
+        /// LoadContent can be used to load any ContentManager content. It is safe to talk to
+        /// the graphics card here.
         /// </summary>
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
         {
-            if (loadAllContent == true)
+            //player is drawn using diferent sprites depedning on in what movesets he is in
+            Microsoft.Xna.Framework.Graphics.Texture2D[] playerText = new Microsoft.Xna.Framework.Graphics.Texture2D[2];
+
+            playerText[0] = content.Load<Texture2D>("texture/gubbe");
+            playerText[1] = content.Load<Texture2D>("texture/gubbe2");
+
+            player.sprite = new SpriteBatch(graphics.GraphicsDevice);
+            player.texture = playerText;
+
+            player.rightTextArr = playerText; //the textures are used directly - no manager is made
+            
+            player.leftTextArr = new Texture2D[2];
+            player.leftTextArr[0] = content.Load<Texture2D>("texture/gubber");
+            player.leftTextArr[1] = content.Load<Texture2D>("texture/gubbe2r");
+
+            Texture2D backgroundText = content.Load<Texture2D>("texture/t");
+            back = new CollideBackground(this, backgroundText, new SpriteBatch(graphics.GraphicsDevice));
+
+
+            evilText = new Microsoft.Xna.Framework.Graphics.Texture2D[2];
+            evilText[0] = content.Load<Texture2D>("texture/evil"); 
+            evilText[1] = content.Load<Texture2D>("texture/evil2");
+
+            evilSprite = new SpriteBatch(graphics.GraphicsDevice);
+
+            // Enemies exist before textures load, so they get their textures and sprite batch
+            // here.
+            foreach(Actor a in this.actors)
             {
-                //player is drawn using diferent sprites depedning on in what movesets he is in
-                Microsoft.Xna.Framework.Graphics.Texture2D[] playerText = new Microsoft.Xna.Framework.Graphics.Texture2D[2];
-
-                playerText[0] = content.Load<Texture2D>("texture/gubbe");
-                playerText[1] = content.Load<Texture2D>("texture/gubbe2");
-
-                player.sprite = new SpriteBatch(graphics.GraphicsDevice);
-                player.texture = playerText;
-
-                player.rightTextArr = playerText; //the textures are used directly - no manager is made
-                
-                player.leftTextArr = new Texture2D[2];
-                player.leftTextArr[0] = content.Load<Texture2D>("texture/gubber");
-                player.leftTextArr[1] = content.Load<Texture2D>("texture/gubbe2r");
-
-                Texture2D backgroundText = content.Load<Texture2D>("texture/t");
-                back = new CollideBackground(this, backgroundText, new SpriteBatch(graphics.GraphicsDevice));
-
-
-                evilText = new Microsoft.Xna.Framework.Graphics.Texture2D[2];
-                evilText[0] = content.Load<Texture2D>("texture/evil"); 
-                evilText[1] = content.Load<Texture2D>("texture/evil2");
-
-                evilSprite = new SpriteBatch(graphics.GraphicsDevice);
-
-                // Enemies exist before textures load, so they get their textures and sprite batch
-                // here.
-                foreach(Actor a in this.actors)
+                if(a.GetType().Equals(typeof(Enemy)))
                 {
-                    if(a.GetType().Equals(typeof(Enemy)))
-                    {
-                        ((Enemy)a).texture = evilText;
-                        ((Enemy)a).sprite = evilSprite;
-                    } 
-                }
-                // Screen bounds are set only on a full load, so bounds checks use 0 until then.
-                ScreenH = graphics.PreferredBackBufferHeight;
-                ScreenW = graphics.PreferredBackBufferWidth;
-
-                bulletText = new Microsoft.Xna.Framework.Graphics.Texture2D[1];
-
-                bulletText[0] = content.Load<Texture2D>("texture/bullet");
-
-                bulletSprite = new SpriteBatch(graphics.GraphicsDevice);
-                smokeSprite = new SpriteBatch(graphics.GraphicsDevice);
-                smokeText = new Microsoft.Xna.Framework.Graphics.Texture2D[1];
-                smokeText[0] = content.Load<Texture2D>("texture/smoke");
+                    ((Enemy)a).texture = evilText;
+                    ((Enemy)a).sprite = evilSprite;
+                } 
             }
+            // Screen bounds are set here, so bounds checks use 0 until then.
+            ScreenH = graphics.PreferredBackBufferHeight;
+            ScreenW = graphics.PreferredBackBufferWidth;
+
+            bulletText = new Microsoft.Xna.Framework.Graphics.Texture2D[1];
+
+            bulletText[0] = content.Load<Texture2D>("texture/bullet");
+
+            bulletSprite = new SpriteBatch(graphics.GraphicsDevice);
+            smokeSprite = new SpriteBatch(graphics.GraphicsDevice);
+            smokeText = new Microsoft.Xna.Framework.Graphics.Texture2D[1];
+            smokeText[0] = content.Load<Texture2D>("texture/smoke");
         }
 
         /// <summary>
-        /// UnloadGraphicsContent is called when the game is exiting. There is no need to manually unload
+        /// UnloadContent is called when the game is exiting. There is no need to manually unload
         /// any GraphicsResources since the ContentManager will do that, but if there is any unmanaged
         /// resources created that wont be disposed of automatically they should be unloaded here.
         /// </summary>
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
-            if (unloadAllContent == true)
-            {
-                content.Unload();
-            }
+            content.Unload();
         }
 
         /// <summary>
