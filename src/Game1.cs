@@ -70,9 +70,8 @@ namespace Platform
             {
 
                 actors.Add(new Enemy(this, null, null, player));
-                // Index i lands on the player when i is 0 and on the previous enemy after that,
-                // never on the enemy just added.
-                actors[i].position = new Vector2(1000 * (float)r.NextDouble(), 0);
+                // Places the enemy just added (the player is at index 0).
+                actors[i + 1].position = new Vector2(1000 * (float)r.NextDouble(), 0);
             }
 
             IsFixedTimeStep = true;
@@ -151,9 +150,8 @@ namespace Platform
         /// <param name="gameTime"></param>
         protected override void Update(GameTime gameTime)
         {
-            // time holds milliseconds of the last frame, not a running clock, so the smoke sine
-            // phase barely changes.
-            this.time = gameTime.ElapsedGameTime.Milliseconds;
+            // Running game time in seconds; the smoke's sway reads it as its sine phase.
+            this.time = (float)gameTime.TotalGameTime.TotalSeconds;
 
             this.UpdateInput();
             //check collision between all actors in the list

@@ -16,6 +16,8 @@ namespace Platform.Tests
             Actorlist actors = fixture.Actors;
             Assert.IsType<Player>(actors[0]);
             Assert.Equal(5, actors.OfType<Enemy>().Count());
+            // After the first frame each enemy is still in the air, at the x it was placed at.
+            Assert.All(actors.OfType<Enemy>(), e => Assert.NotEqual(0f, e.position.X));
 
             // An enemy's touch may send the player back to the top, so each landing counts on its own.
             bool[] landed = new bool[actors.Count];
