@@ -21,6 +21,23 @@ namespace Platform.Tests
             game = f.Game;
         }
 
+        /// <summary>Stands an actor on the ground band at x, moving, with its hitbox centred.</summary>
+        static void StandOnTheGround(Actor actor, float x)
+        {
+            actor.state = states.ON_GROUND;
+            actor.position = new Vector2(x, 351);
+            actor.velocity = new Vector2(1, 0);
+            actor.spherepos = actor.position + new Vector2(16, 24);
+        }
+
+        void AssertSentToTheTop(Actor actor)
+        {
+            Assert.Equal(0f, actor.position.Y);
+            Assert.InRange(actor.position.X, 0, game.ScreenW);
+            Assert.Equal(states.IN_AIR, actor.state);
+            Assert.Equal(Vector2.Zero, actor.velocity);
+        }
+
         [Fact]
         public void FlyingBulletThatTouchesAnEnemyTurnsToSmokeAndIsRemoved()
         {
@@ -80,8 +97,7 @@ namespace Platform.Tests
             float PushWithPlayerAt(float x)
             {
                 player.position.X = x;
-                enemy.state = states.ON_GROUND;
-                enemy.position = new Vector2(400, 351);
+                StandOnTheGround(enemy, 400);
                 enemy.update();
                 return enemy.acc.X;
             }
@@ -96,10 +112,7 @@ namespace Platform.Tests
         {
             Player player = fixture.NewPlayer();
             Enemy enemy = fixture.NewEnemy(player);
-            enemy.state = states.ON_GROUND;
-            enemy.position = new Vector2(400, 351);
-            enemy.velocity = new Vector2(1, 0);
-            enemy.spherepos = new Vector2(416, 375);
+            StandOnTheGround(enemy, 400);
 
             for (int hit = 1; hit <= 6; hit++)
             {
@@ -109,10 +122,7 @@ namespace Platform.Tests
                 Assert.Equal(states.HIT, bullet.state);
                 if (hit < 6) Assert.Equal(new Vector2(400, 351), enemy.position);
             }
-            Assert.Equal(0f, enemy.position.Y);
-            Assert.InRange(enemy.position.X, 0, game.ScreenW);
-            Assert.Equal(states.IN_AIR, enemy.state);
-            Assert.Equal(Vector2.Zero, enemy.velocity);
+            AssertSentToTheTop(enemy);
         }
 
         [Fact]
@@ -120,10 +130,7 @@ namespace Platform.Tests
         {
             Player player = fixture.NewPlayer();
             Enemy enemy = fixture.NewEnemy(player);
-            player.state = states.ON_GROUND;
-            player.position = new Vector2(300, 351);
-            player.velocity = new Vector2(2, 0);
-            player.spherepos = new Vector2(316, 375);
+            StandOnTheGround(player, 300);
             Actorlist actors = new Actorlist(game) { player, enemy };
 
             enemy.spherepos = player.spherepos + new Vector2(70, 0);
@@ -132,9 +139,7 @@ namespace Platform.Tests
 
             enemy.spherepos = player.spherepos + new Vector2(60, 0);
             actors.collision(0);
-            Assert.Equal(0f, player.position.Y);
-            Assert.Equal(states.IN_AIR, player.state);
-            Assert.Equal(Vector2.Zero, player.velocity);
+            AssertSentToTheTop(player);
         }
 
         [Fact]
