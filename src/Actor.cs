@@ -40,10 +40,10 @@ namespace Platform
                 textureArr = value;
                 if (textureArr != null)
                 {
-                    // Stores the square of the larger sprite side; hit tests compare it against
-                    // squared distance.
+                    // Stores the hit radius, half the larger sprite side; hit tests compare the
+                    // squared sum of two radii against squared distance.
                     sphererad = Math.Max(textureArr[0].Height, textureArr[0].Width);
-                    sphererad = (float)Math.Pow(sphererad, 2);
+                    sphererad *= 0.5f;
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace Platform
         public Actor(Game1 g, Microsoft.Xna.Framework.Graphics.Texture2D[] tex, SpriteBatch spr)
         {
             game = g;
-            textureArr = tex;
+            texture = tex;
             textureArr2 = game.smokeText;
             sprite = spr;
             this.position = Vector2.Zero;

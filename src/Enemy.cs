@@ -41,9 +41,7 @@ namespace Platform
         {
             if (a.GetType().Equals(typeof(Bullet)))
             {
-                // sphererad already holds a squared size, so this compares squared distance
-                // against a sum of squares rather than a squared sum.
-                if ((this.spherepos - a.spherepos).LengthSquared() < (this.sphererad + a.sphererad) && a.state == states.IN_AIR )
+                if ((this.spherepos - a.spherepos).LengthSquared() < (float)Math.Pow(this.sphererad + a.sphererad, 2) && a.state == states.IN_AIR )
                 {
                     a.state = states.HIT;
                     

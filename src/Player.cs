@@ -51,7 +51,7 @@ namespace Platform
             if (a.GetType().Equals(typeof(Enemy)))
             {
                 // Touching an enemy drops the player at a random x along the top of the screen.
-                if ((this.spherepos - a.spherepos).LengthSquared() < (this.sphererad + a.sphererad))
+                if ((this.spherepos - a.spherepos).LengthSquared() < (float)Math.Pow(this.sphererad + a.sphererad, 2))
                 {
                     this.position.X =(float)(game.gameRandom.NextDouble()*game.ScreenW);
                     this.position.Y = 0;

@@ -133,11 +133,12 @@ namespace Platform.Tests
             StandOnTheGround(player, 300);
             Actorlist actors = new Actorlist(game) { player, enemy };
 
-            enemy.spherepos = player.spherepos + new Vector2(70, 0);
+            // Both hit radii are 24 (half of 48), so they touch only when the centres are under 48 apart.
+            enemy.spherepos = player.spherepos + new Vector2(50, 0);
             actors.collision(0);
             Assert.Equal(new Vector2(300, 351), player.position);
 
-            enemy.spherepos = player.spherepos + new Vector2(60, 0);
+            enemy.spherepos = player.spherepos + new Vector2(40, 0);
             actors.collision(0);
             AssertSentToTheTop(player);
         }
