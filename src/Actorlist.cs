@@ -22,6 +22,8 @@ namespace Platform
             {
                 case (states.DELETE):
                     this.RemoveAt(index);
+                    // The next actor has moved into this slot; it still gets its checks this frame.
+                    if (index < this.Count) this.collision(index);
                     return;
             }
 
