@@ -42,7 +42,7 @@ namespace Platform
                     // Post-decrement gives 201 smoke frames before DELETE.
                     if (timer-- == 0) this.state = states.DELETE;
                     tint.W -= alphaperframe;
-                    this.velocity.X = (float)(float)Math.Sin(game.time + init); //smoke moves
+                    this.velocity.X = (float)Math.Sin(game.time + init); //smoke moves
                     this.tintColor = new Color(tint);
                     break;
             }

@@ -116,8 +116,8 @@ namespace Platform
             {
                 if(a.GetType().Equals(typeof(Enemy)))
                 {
-                    ((Enemy)a).texture = evilText;
-                    ((Enemy)a).sprite = evilSprite;
+                    a.texture = evilText;
+                    a.sprite = evilSprite;
                 } 
             }
             // Screen bounds are set here, so bounds checks use 0 until then.
