@@ -63,8 +63,7 @@ namespace Platform
         public bool intersctionTest(Vector2 v)
         {
       
-            bool testbool = !(Single.IsNaN(v.X) || Single.IsNaN(v.Y));
-            if (!testbool) { return (false); }
+            if (Single.IsNaN(v.X) || Single.IsNaN(v.Y)) { return (false); }
 
             return (collisionlist[(int)MathHelper.Clamp(v.X,0,799), (int)MathHelper.Clamp(v.Y,0,599)]);
         }

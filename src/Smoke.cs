@@ -18,7 +18,7 @@ namespace Platform
             life = l;
             velocity = Vector2.Zero;
             acc = Vector2.Zero;
-            tint = Vector4.One; ;
+            tint = Vector4.One;
             this.tintColor = new Color(tint);
             // If l is 0 this gives infinity.
             alphaperframe = 1.0f / (life);
