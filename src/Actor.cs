@@ -30,7 +30,7 @@ namespace Platform
 
 
         protected Color tintColor;
-        protected Microsoft.Xna.Framework.Graphics.Texture2D[] textureArr2;
+        protected Microsoft.Xna.Framework.Graphics.Texture2D[] smokeTextArr;
         protected Microsoft.Xna.Framework.Graphics.Texture2D[] textureArr;
         public Microsoft.Xna.Framework.Graphics.Texture2D[] texture
         {
@@ -58,7 +58,7 @@ namespace Platform
         {
             game = g;
             texture = tex;
-            textureArr2 = game.smokeText;
+            smokeTextArr = game.smokeText;
             sprite = spr;
             this.position = Vector2.Zero;
             this.velocity = Vector2.Zero;
@@ -119,7 +119,7 @@ namespace Platform
                     break;
                 case (states.SMOKE):
                     this.sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                    sprite.Draw(textureArr2[0], this.position, tintColor);
+                    sprite.Draw(smokeTextArr[0], this.position, tintColor);
                     this.sprite.End();
                     break;
             }

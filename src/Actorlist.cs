@@ -6,7 +6,7 @@ namespace Platform
     class Actorlist : List<Actor>
     {
         //inherit list to get easy access to other functions
-        Actor b;
+        Actor current;
         Game1 game;
         public Actorlist(Game1 g)
         {
@@ -16,9 +16,9 @@ namespace Platform
         //checks the actor at index against the following actors, an actor in the DELETE state is removed
         public void collision(int index)
         {
-            b = this[index];
+            current = this[index];
 
-            switch (b.state)
+            switch (current.state)
             {
                 case (states.DELETE):
                     this.RemoveAt(index);
@@ -30,7 +30,7 @@ namespace Platform
             for (int i = index + 1; i < this.Count; i++)
             {
                    
-                b.checkCollision(this[i]);
+                current.checkCollision(this[i]);
             }
             // Recursion depth grows with the number of actors.
             if (index < this.Count-1)  this.collision(index + 1);
